@@ -1,0 +1,11 @@
+namespace DALRORO.Analytics.Monitor.Messaging
+{
+    /// <summary>
+    /// Only two outcomes, with no partial send.
+    /// </summary>
+    internal enum SendResult
+    {
+        Success,
+        Failure,
+    }
+}

@@ -1,0 +1,95 @@
+namespace InternalLibrary.ErrorReportingService {
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.ServiceModel.Channels;
+    using System.Threading.Tasks;
+    
+    
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    [ServiceContract(Namespace="http://reporting.example/svc/ErrorReportingService.asmx", ConfigurationName="ErrorReportingService.ErrorReportingServiceSoap")]
+    public interface ErrorReportingServiceSoap {
+        
+        [OperationContract(Action="http://reporting.example/svc/ErrorReportingService.asmx/ReportError", ReplyAction="*")]
+        ReportErrorResponse ReportError(ReportErrorRequest request);
+        
+        [OperationContract(Action="http://reporting.example/svc/ErrorReportingService.asmx/ReportError", ReplyAction="*")]
+        Task<ReportErrorResponse> ReportErrorAsync(ReportErrorRequest request);
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    [MessageContract(IsWrapped=false)]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    public class ReportErrorResponse {
+        
+        [MessageBodyMember(Name="ReportErrorResponse", Namespace="http://reporting.example/svc/ErrorReportingService.asmx", Order=0)]
+        public ReportErrorResponseBody Body;
+        
+        public ReportErrorResponse() {
+        }
+        
+        public ReportErrorResponse(ReportErrorResponseBody Body) {
+            this.Body = Body;
+        }
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class ErrorReportingServiceSoapClient : ClientBase<ErrorReportingServiceSoap>, ErrorReportingServiceSoap {
+        
+        public ErrorReportingServiceSoapClient() {
+        }
+        
+        public ErrorReportingServiceSoapClient(string endpointConfigurationName) : 
+                base(endpointConfigurationName) {
+        }
+        
+        public ErrorReportingServiceSoapClient(string endpointConfigurationName, string remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        public ErrorReportingServiceSoapClient(string endpointConfigurationName, EndpointAddress remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        public ErrorReportingServiceSoapClient(Binding binding, EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
+        
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        ReportErrorResponse ErrorReportingServiceSoap.ReportError(ReportErrorRequest request) {
+            return base.Channel.ReportError(request);
+        }
+        
+        public void ReportError(string applicationKey, string applicationName, string errorMessage) {
+            var request = new ReportErrorRequest {
+                Body = new ReportErrorRequestBody {
+                    applicationKey = applicationKey,
+                    applicationName = applicationName,
+                    errorMessage = errorMessage
+                }
+            };
+            ((ErrorReportingServiceSoap)this).ReportError(request);
+        }
+        
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        Task<ReportErrorResponse> ErrorReportingServiceSoap.ReportErrorAsync(ReportErrorRequest request) {
+            return base.Channel.ReportErrorAsync(request);
+        }
+        
+        public Task<ReportErrorResponse> ReportErrorAsync(string applicationKey, string applicationName, string errorMessage) {
+            var request = new ReportErrorRequest {
+                Body = new ReportErrorRequestBody {
+                    applicationKey = applicationKey,
+                    applicationName = applicationName,
+                    errorMessage = errorMessage
+                }
+            };
+            return ((ErrorReportingServiceSoap)this).ReportErrorAsync(request);
+        }
+    }
+}
