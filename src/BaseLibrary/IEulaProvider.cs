@@ -2,7 +2,7 @@ namespace BaseLibrary {
    /// <summary>
    /// End User Licenes Agreement
    /// </summary>
-   public interface IEulaProvider {
+   public partial interface IEulaProvider {
       /// <summary>
       /// Returns value indicating if the user has licensed the software or not.
       /// </summary>

@@ -50,6 +50,8 @@ namespace TfsSyncIdentities
 
             using (var client = new JobWebServiceSoapClient(binding, endpointAddress))
             {
+                // Mono sends NTLM only with a user name given; Windows ignores it for NTLM.
+                client.ClientCredentials.UserName.UserName = Environment.UserName;
                 if (Arguments.Status)
                 {
                     // Status and queueing must use the same job id; result[0] answers the single

@@ -149,4 +149,122 @@ namespace InternalLibrary.ApplicationService {
             return ((ApplicationServiceSoap)this).ReportErrorAsync(request);
         }
     }
+    
+    /// <remarks/>
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    [DebuggerStepThrough]
+    [MessageContract(IsWrapped=false)]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    public class RegisterApplicationStartupRequest {
+        
+        [MessageBodyMember(Name="RegisterApplicationStartup", Namespace="http://reporting.example/svc/ApplicationService.asmx", Order=0)]
+        public RegisterApplicationStartupRequestBody Body;
+        
+        public RegisterApplicationStartupRequest() {
+        }
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [DataContract(Namespace="http://reporting.example/svc/ApplicationService.asmx")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class RegisterApplicationStartupRequestBody {
+        
+        [DataMember(EmitDefaultValue=false, Order=0)]
+        public string apiKey;
+        
+        [DataMember(EmitDefaultValue=false, Order=1)]
+        public string applicationName;
+        
+        [DataMember(EmitDefaultValue=false, Order=2)]
+        public string applicationVersion;
+        
+        [DataMember(EmitDefaultValue=false, Order=3)]
+        public string userID;
+        
+        [DataMember(EmitDefaultValue=false, Order=4)]
+        public ArrayOfString contextParameters;
+        
+        public RegisterApplicationStartupRequestBody() {
+        }
+    }
+    
+    /// <remarks/>
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    [DebuggerStepThrough]
+    [MessageContract(IsWrapped=false)]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    public class RegisterApplicationStartupResponse {
+        
+        [MessageBodyMember(Name="RegisterApplicationStartupResponse", Namespace="http://reporting.example/svc/ApplicationService.asmx", Order=0)]
+        public RegisterApplicationStartupResponseBody Body;
+        
+        public RegisterApplicationStartupResponse() {
+        }
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [DataContract(Namespace="http://reporting.example/svc/ApplicationService.asmx")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class RegisterApplicationStartupResponseBody {
+        
+        [DataMember(EmitDefaultValue=false, Order=0)]
+        public RegisterApplicationStartupResult RegisterApplicationStartupResult;
+        
+        public RegisterApplicationStartupResponseBody() {
+        }
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [DataContract(Namespace="http://reporting.example/svc/ApplicationService.asmx")]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class RegisterApplicationStartupResult {
+    }
+    
+    /// <remarks/>
+    [CollectionDataContract(Name="ArrayOfString", Namespace="http://reporting.example/svc/ApplicationService.asmx", ItemName="string")]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class ArrayOfString : System.Collections.Generic.List<string> {
+    }
+    
+    /// <remarks/>
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    [DebuggerStepThrough]
+    [MessageContract(IsWrapped=false)]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    public class ReportErrorRequest {
+        
+        [MessageBodyMember(Name="ReportError", Namespace="http://reporting.example/svc/ApplicationService.asmx", Order=0)]
+        public ReportErrorRequestBody Body;
+        
+        public ReportErrorRequest() {
+        }
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [DataContract(Namespace="http://reporting.example/svc/ApplicationService.asmx")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class ReportErrorRequestBody {
+        
+        [DataMember(EmitDefaultValue=false, Order=0)]
+        public string applicationKey;
+        
+        [DataMember(EmitDefaultValue=false, Order=1)]
+        public string applicationName;
+        
+        [DataMember(EmitDefaultValue=false, Order=2)]
+        public string errorMessage;
+        
+        [DataMember(EmitDefaultValue=false, Order=3)]
+        public string traceMessages;
+        
+        public ReportErrorRequestBody() {
+        }
+    }
 }

@@ -2,6 +2,7 @@ namespace InternalLibrary.ErrorReportingService {
     using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
+    using System.Runtime.Serialization;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.Threading.Tasks;
@@ -90,6 +91,51 @@ namespace InternalLibrary.ErrorReportingService {
                 }
             };
             return ((ErrorReportingServiceSoap)this).ReportErrorAsync(request);
+        }
+    }
+    
+    /// <remarks/>
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    [DebuggerStepThrough]
+    [MessageContract(IsWrapped=false)]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    public class ReportErrorRequest {
+        
+        [MessageBodyMember(Name="ReportError", Namespace="http://reporting.example/svc/ErrorReportingService.asmx", Order=0)]
+        public ReportErrorRequestBody Body;
+        
+        public ReportErrorRequest() {
+        }
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [DataContract(Namespace="http://reporting.example/svc/ErrorReportingService.asmx")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class ReportErrorRequestBody {
+        
+        [DataMember(EmitDefaultValue=false, Order=0)]
+        public string applicationKey;
+        
+        [DataMember(EmitDefaultValue=false, Order=1)]
+        public string applicationName;
+        
+        [DataMember(EmitDefaultValue=false, Order=2)]
+        public string errorMessage;
+        
+        public ReportErrorRequestBody() {
+        }
+    }
+    
+    /// <remarks/>
+    [DebuggerStepThrough]
+    [DataContract]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class ReportErrorResponseBody {
+        
+        public ReportErrorResponseBody() {
         }
     }
 }

@@ -196,6 +196,24 @@ namespace TfsSyncIdentities.JobWebServiceReference {
   [System.SerializableAttribute()]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://microsoft.com/webservices/")]
   [System.ComponentModel.DesignerCategoryAttribute("code")]
+  public partial class TeamFoundationJobExecutionEntry : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+      System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+      if ((propertyChanged != null)) {
+        propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+      }
+    }
+  }
+  
+
+  [System.Diagnostics.DebuggerStepThroughAttribute()]
+  [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.33440")]
+  [System.SerializableAttribute()]
+  [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://microsoft.com/webservices/")]
+  [System.ComponentModel.DesignerCategoryAttribute("code")]
   public partial class TeamFoundationJobQueueEntry : TeamFoundationJobExecutionEntry {
     
     private int priorityField;

@@ -9,6 +9,7 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         /// Base delay; it doubles with each retry.
         /// </summary>
         private const int RetryIntervalInMiliSeconds = 7000;
+        private readonly Func<Exception, bool> _isFatalNetworkException;
 
         public ExponentialRetryStrategy()
             : this(FatalExceptionHandler.IsFatalNetworkException)
