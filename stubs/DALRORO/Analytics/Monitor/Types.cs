@@ -20,7 +20,7 @@ namespace DALRORO.Analytics.Monitor.Policy
             SettingsRestrictions = new SettingsRestrictions();
         }
 
-        public SettingsRestrictions SettingsRestrictions { get; set; }
+        public SettingsRestrictions SettingsRestrictions { get; private set; }
     }
 
     /// <summary>

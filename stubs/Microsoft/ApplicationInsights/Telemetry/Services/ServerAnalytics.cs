@@ -26,8 +26,6 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         /// </summary>
         public static bool Enabled { get; set; }
 
-        public static string ApplicationInsightsId { get; private set; }
-
         /// <summary>
         /// The request opened by the last BeginRequest.
         /// </summary>
@@ -35,7 +33,6 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
 
         public static void Start(string applicationInsightsId)
         {
-            ApplicationInsightsId = applicationInsightsId;
             Record("Started: {0}", applicationInsightsId);
         }
 
