@@ -100,10 +100,10 @@ namespace ConsoleLibrary
                 {
                     ShowException(exception);
 					// ExitCode is still its constructor value when RunInternal throws. So a failed
-					// run reports PartialSuccess rather than Success, unless a non-success code
+					// run reports NothingSucceeded rather than Success, unless a non-success code
 					// was already stored.
 					if (ExitCode == ExitCodes.Success) {
-						ExitCode = ExitCodes.PartialSuccess;
+						ExitCode = ExitCodes.NothingSucceeded;
 					}
                 }
             }

@@ -128,9 +128,9 @@ namespace TelemetryLibrary
             sensitiveValues.Add(Environment.UserName);
             sensitiveValues.Add(Environment.UserDomainName);
 
-            // Builds an alternation such as "(?:HOST|user|DOMAIN)", and every case-insensitive hit
-            // anywhere in the text becomes "<value>".
-            var regex = "(?:" + String.Join("|", sensitiveValues) + ")";
+            // Builds an alternation of the escaped names such as "(?:HOST|user|DOMAIN)", and every
+            // case-insensitive hit anywhere in the text becomes "<value>".
+            var regex = "(?:" + String.Join("|", sensitiveValues.ConvertAll(Regex.Escape)) + ")";
 
             return Regex.Replace(textWithSensitiveData, regex, "<value>", RegexOptions.IgnoreCase);
         }

@@ -153,9 +153,9 @@ namespace TelemetryLibrary
             userInformation.Add(Environment.MachineName);
             userInformation.Add(Environment.UserName);
             userInformation.Add(Environment.UserDomainName);
-            // Example: machine PC1, user bob, domain CORP give the pattern "(?:PC1|bob|CORP)".
-            // Then "denied CORP\bob" becomes "denied <value>\<value>".
-            string machineNameRegex = "(?:" + string.Join("|", userInformation) + ")";
+            // Example: machine PC1, user bob, domain CORP give the pattern "(?:PC1|bob|CORP)",
+            // each name escaped. Then "denied CORP\bob" becomes "denied <value>\<value>".
+            string machineNameRegex = "(?:" + string.Join("|", userInformation.ConvertAll(Regex.Escape)) + ")";
             return Regex.Replace(textWithSensitiveData, machineNameRegex, "<value>", RegexOptions.IgnoreCase);
         }
 

@@ -64,8 +64,8 @@ namespace TfsSyncIdentities.Tests
         [InlineData("/server:http://127.0.0.1:1/tfs /color", "Unrecognized parameter: color", 2)]
         [InlineData("server", "Invalid Parameter: server", 2)]
         [InlineData("/server:ftp://127.0.0.1:1/tfs", "Unrecognized schema: Please start the server uri with http:// or https://", 2)]
-        [InlineData("/server:nowhere", "Error: Invalid URI", 1)]
-        [InlineData("/server:http://127.0.0.1:1/tfs /Server:http://127.0.0.1:1/tfs", "Error: An item with the same key has already been added", 1)]
+        [InlineData("/server:nowhere", "Error: Invalid URI", 100)]
+        [InlineData("/server:http://127.0.0.1:1/tfs /Server:http://127.0.0.1:1/tfs", "Error: An item with the same key has already been added", 100)]
         public void ArgumentError_ShowsItsMessage(string arguments, string message, int exitCode)
         {
             using (ToolCopy tool = new ToolCopy().AcceptEula())
@@ -107,7 +107,7 @@ namespace TfsSyncIdentities.Tests
                 string log = File.ReadAllText(Path.Combine(tool.TempFolder, "ExceptionInfo_TfsSyncIdentities.txt"));
                 RunResult extended = tool.Run("/server:http://127.0.0.1:1/tfs", "/showerror");
 
-                Assert.Equal(1, run.ExitCode);
+                Assert.Equal(100, run.ExitCode);
                 Assert.Contains("[TfsSyncIdentities] Error: ", run.Error);
                 Assert.DoesNotContain("Extended Error Information", run.Error);
                 Assert.Contains("Error log written to:", run.Output);
@@ -130,11 +130,11 @@ namespace TfsSyncIdentities.Tests
                 string report = server.OutputOnce("--- End of error report 1 ---");
                 RunResult failedReport = unreported.Run("/server:http://127.0.0.1:1/tfs", "/senderror");
 
-                Assert.Equal(1, run.ExitCode);
+                Assert.Equal(100, run.ExitCode);
                 Assert.Contains("Error report 1 from TfsSyncIdentities (application key 3f6c1a52-8d0e-4b7a-9c21-5e4f7d2b8a90):", report);
                 Assert.Contains("EndpointNotFoundException", report);
                 Assert.Contains("[Info]   senderror : true", report);
-                Assert.Equal(1, failedReport.ExitCode);
+                Assert.Equal(100, failedReport.ExitCode);
                 Assert.Contains("Error log written to:", failedReport.Output);
             }
         }

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 // The banner shows the title, file version, copyright and description; each must be present.
@@ -10,6 +11,9 @@ using System.Runtime.InteropServices;
 
 // The error reporting service knows the tool by this Guid.
 [assembly: Guid("3f6c1a52-8d0e-4b7a-9c21-5e4f7d2b8a90")]
+
+// The tests reach the internal analytics classes.
+[assembly: InternalsVisibleTo("TfsSyncIdentities.Tests")]
 
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]

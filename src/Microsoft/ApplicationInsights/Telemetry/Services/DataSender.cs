@@ -18,6 +18,7 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         private readonly int uploadIntervalInMilliseconds;
         private readonly Thread thread;
         private readonly AutoResetEvent resetEvent;
+        private readonly object processingLock = new object();
         private bool isDisposed;
 
         public DataSender(
@@ -73,14 +74,17 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         /// </summary>
         internal void Shutdown(bool testMode)
         {
-            // Disposed first, so the thread's next TryLock can fail; the thread handles
-            // ObjectDisposedException by stopping.
-            this.synchronizer.Dispose();
-            // Unsubscribed before the final save so no more wake-ups are queued.
-            this.eventStore.FlushBatch -= this.FlushBatchEventHandler;
-            this.eventsProcessor.SaveToFile(this.eventStore.GetEvents());
-            this.eventsProcessor.Dispose();
-            this.isDisposed = true;
+            // The thread takes the same lock for each pass, so a pass under way ends first, its
+            // events sent or cached, and none starts on what is disposed here.
+            lock (this.processingLock)
+            {
+                this.synchronizer.Dispose();
+                // Unsubscribed before the final save so no more wake-ups are queued.
+                this.eventStore.FlushBatch -= this.FlushBatchEventHandler;
+                this.eventsProcessor.SaveToFile(this.eventStore.GetEvents());
+                this.eventsProcessor.Dispose();
+                this.isDisposed = true;
+            }
             // Wakes the thread so it sees isDisposed without waiting for the interval.
             this.resetEvent.Set();
 
@@ -114,25 +118,33 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
                     // The return value is ignored; a timeout and a signal do the same work.
                     this.resetEvent.WaitOne(this.uploadIntervalInMilliseconds);
 
-                    IEnumerable<AnalyticsEvent> analyticsEvents = this.eventStore.GetEvents();
-
-                    if (analyticsEvents.Count() > 0)
+                    lock (this.processingLock)
                     {
-                        this.eventsProcessor.SerializeAndUpload(analyticsEvents);
-                    }
-
-                    // Only the instance that gets the lock uploads cached files, since they may be
-                    // shared with other instances.
-                    if (this.synchronizer.TryLock())
-                    {
-                        try
+                        if (this.isDisposed)
                         {
-                            this.eventsProcessor.UploadFiles();
+                            break;
                         }
-                        finally
+
+                        IEnumerable<AnalyticsEvent> analyticsEvents = this.eventStore.GetEvents();
+
+                        if (analyticsEvents.Count() > 0)
                         {
-                            // The lock is always released, even if UploadFiles throws.
-                            this.synchronizer.Release();
+                            this.eventsProcessor.SerializeAndUpload(analyticsEvents);
+                        }
+
+                        // Only the instance that gets the lock uploads cached files, since they
+                        // may be shared with other instances.
+                        if (this.synchronizer.TryLock())
+                        {
+                            try
+                            {
+                                this.eventsProcessor.UploadFiles();
+                            }
+                            finally
+                            {
+                                // The lock is always released, even if UploadFiles throws.
+                                this.synchronizer.Release();
+                            }
                         }
                     }
                 }

@@ -223,8 +223,7 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
             // split in to batches of 500 beacons
             for (int i = 0; i < count; i += beaconCount)
             {
-                // A failed batch rethrows, which ends the loop, so later batches in this call are
-                // not sent or cached.
+                // A failed batch is cached and logged, and the loop goes on with the next one.
                 this.UploadAnalyticsEvents(beaconList, i, beaconCount);
             }
         }
@@ -247,7 +246,7 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 // The body is null if serialization itself failed, and WriteIntoFile then writes
                 // nothing.
@@ -255,9 +254,8 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
                 {
                     WriteIntoFile(webRequestBody);
                 }
-                // Rethrown so SerializeAndUpload logs the error and the rest of the batches are
-                // skipped.
-                throw;
+                // Logged, not rethrown, so the rest of the batches are still sent.
+                Logger.Instance.TraceError("Exception in SerializeAndUpload: {0}", e);
             }
         }
 
@@ -265,9 +263,8 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         {
             if (beacons != null && beacons.Count > 0)
             {
-                // The whole list's count is added, not the batch size, so a call on one batch of a
-                // larger list counts every beacon in it.
-                TraceEventCount(beacons.Count);
+                // Only this batch's beacons are counted; the last batch may hold fewer than count.
+                TraceEventCount(Math.Min(count, beacons.Count - index));
 
                 // Serialize the data
                 string payload = Serialize(beacons, index, count);

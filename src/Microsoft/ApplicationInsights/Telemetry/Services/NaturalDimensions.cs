@@ -54,12 +54,19 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         }
 
         /// <summary>
-        /// This uses the dictionary's reference hash, so two equal objects with different
-        /// dictionaries can get different hash codes.
+        /// Built from the keys and values ignoring case and order, as Equals compares them, so
+        /// equal objects get equal hash codes.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.Properties.GetHashCode();
+            int hashCode = this.Properties.Count;
+            foreach (var keyValuePair in this.Properties)
+            {
+                hashCode ^= StringComparer.OrdinalIgnoreCase.GetHashCode(keyValuePair.Key) ^
+                    StringComparer.OrdinalIgnoreCase.GetHashCode(keyValuePair.Value ?? string.Empty);
+            }
+
+            return hashCode;
         }
 
         public IDictionary<string, string> Properties
