@@ -49,6 +49,7 @@ namespace TfsSyncIdentities.Tests
 
             var dispose = new Thread(sender.Dispose);
             dispose.Start();
+            // Time for a Dispose that does not wait to run while the upload is held.
             dispose.Join(1000);
             processor.Finish.Set();
 
