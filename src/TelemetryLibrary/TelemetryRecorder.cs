@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using DALRORO.Analytics.Monitor;
+using EQATEC.Analytics.Monitor;
 using Microsoft.ApplicationInsights.Telemetry.Services;
 using SR = System.Reflection;
 using System;

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using DALRORO.Analytics.Monitor;
+using EQATEC.Analytics.Monitor;
 using Microsoft.ApplicationInsights.Telemetry.Services;
 
 namespace TelemetryLibrary

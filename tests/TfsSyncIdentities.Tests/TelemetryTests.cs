@@ -30,7 +30,7 @@ namespace TfsSyncIdentities.Tests
             get
             {
                 yield return new object[] { "TelemetryRecorder" };
-                yield return new object[] { "DalroroTelemetryRecorder" };
+                yield return new object[] { "EqatecTelemetryRecorder" };
             }
         }
 
@@ -38,7 +38,7 @@ namespace TfsSyncIdentities.Tests
         {
             return recorder == "TelemetryRecorder"
                 ? (ITelemetryRecorder)new TelemetryRecorder("analytics-key", "insights-key")
-                : new DalroroTelemetryRecorder("analytics-key");
+                : new EqatecTelemetryRecorder("analytics-key");
         }
 
         [Fact]
@@ -57,19 +57,19 @@ namespace TfsSyncIdentities.Tests
             recorder.Stop();
 
             AssertRecords(_records.Lines.Skip(before),
-                "DALRORO: Monitor started: product analytics-key, test mode False",
-                "DALRORO: Feature: Sync.Queue",
+                "EQATEC: Monitor started: product analytics-key, test mode False",
+                "EQATEC: Feature: Sync.Queue",
                 "ApplicationInsights: Event: Sync/Queue",
-                "DALRORO: Feature value: Sync.Jobs = 3",
+                "EQATEC: Feature value: Sync.Jobs = 3",
                 "ApplicationInsights: Event: Sync/Jobs Value=3",
-                "DALRORO: Feature started: Sync.Wait",
+                "EQATEC: Feature started: Sync.Wait",
                 "ApplicationInsights: Timed event started: Sync/Wait",
-                "DALRORO: Feature completed: Sync.Wait after ",
+                "EQATEC: Feature completed: Sync.Wait after ",
                 "ApplicationInsights: Timed event ended: Sync/Wait after ",
-                "DALRORO: Exception: System.InvalidOperationException: Queue refused",
-                "DALRORO: Sync forced: product analytics-key",
+                "EQATEC: Exception: System.InvalidOperationException: Queue refused",
+                "EQATEC: Sync forced: product analytics-key",
                 "ApplicationInsights: Event: System.InvalidOperationException: Queue refused",
-                "DALRORO: Monitor stopped: product analytics-key",
+                "EQATEC: Monitor stopped: product analytics-key",
                 "ApplicationInsights: Request ended: ");
         }
 
@@ -85,8 +85,8 @@ namespace TfsSyncIdentities.Tests
 
             telemetry.TrackException(outer);
 
-            string record = _records.Lines.Single(line => line.StartsWith("DALRORO: Exception:"));
-            Assert.Equal("DALRORO: Exception: System.InvalidOperationException: Failed on <value> in <value> ---> Denied to <value>", record);
+            string record = _records.Lines.Single(line => line.StartsWith("EQATEC: Exception:"));
+            Assert.Equal("EQATEC: Exception: System.InvalidOperationException: Failed on <value> in <value> ---> Denied to <value>", record);
         }
 
         [Theory]
@@ -107,10 +107,10 @@ namespace TfsSyncIdentities.Tests
             cancelled.Dispose();
             telemetry.TrackFeatureUsageStarted("Disposed").Dispose();
 
-            AssertRecords(_records.Lines.Where(line => line.StartsWith("DALRORO: Feature c")),
-                "DALRORO: Feature completed: Ended after ",
-                "DALRORO: Feature cancelled: Cancelled",
-                "DALRORO: Feature cancelled: Disposed");
+            AssertRecords(_records.Lines.Where(line => line.StartsWith("EQATEC: Feature c")),
+                "EQATEC: Feature completed: Ended after ",
+                "EQATEC: Feature cancelled: Cancelled",
+                "EQATEC: Feature cancelled: Disposed");
             if (recorder == "TelemetryRecorder")
             {
                 AssertRecords(_records.Lines.Where(line => line.StartsWith("ApplicationInsights: Timed event") && !line.Contains("started")),
