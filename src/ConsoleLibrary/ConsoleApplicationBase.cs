@@ -144,7 +144,7 @@ namespace ConsoleLibrary
                 if (!rawArg.StartsWith("/") && !rawArg.StartsWith("-"))
                 {
                     ShowBanner();
-                    WriteWarning("Invalid Parameter: " + rawArg);
+                    WriteWarning(ErrorMsg.INVALID_PARAMETER + rawArg);
                     return ExitCodes.UnrecognizedCommand;
                 }
 
@@ -204,7 +204,7 @@ namespace ConsoleLibrary
                 if ((!aliasExists && !nameIsPresent) ||
                     (aliasExists && !nameIsPresent && !passedArgs.Keys.Contains(arg.Alias)))
                 {
-                    WriteWarning("Please specify a value for parameter: " + arg.Name);
+                    WriteWarning(ErrorMsg.MISSING_REQUIRED_PARAM + arg.Name);
                     WriteLine();
                     return ExitCodes.UnrecognizedCommand;
                 }
@@ -213,7 +213,7 @@ namespace ConsoleLibrary
             // Put user-specified arguments into 'Arguments'.
             if (rawArgs.Length == 1)
             {
-                WriteLine("No parameters passed in.");
+                WriteLine(ErrorMsg.NO_PARAMS_SUPPLIED);
                 WriteLine();
             }
             else
@@ -262,7 +262,7 @@ namespace ConsoleLibrary
                         }
                         else
                         {
-                            WriteWarning("Unrecognized parameter: " + arg.Key);
+                            WriteWarning(ErrorMsg.UNRECOGNIZED_PARAMETER + arg.Key);
                             WriteLine();
                             return ExitCodes.UnrecognizedCommand;
                         }
@@ -281,7 +281,7 @@ namespace ConsoleLibrary
                             }
                             else
                             {
-                                WriteWarning("Parameter has wrong format: " + arg.Key);
+                                WriteWarning(ErrorMsg.PARAM_HAS_WRONG_FORMAT + arg.Key);
                                 WriteLine();
                                 return ExitCodes.UnrecognizedCommand;
                             }
@@ -295,7 +295,7 @@ namespace ConsoleLibrary
                     }
                     catch (FormatException)
                     {
-                        WriteWarning("Parameter has wrong format: " + arg.Key);
+                        WriteWarning(ErrorMsg.PARAM_HAS_WRONG_FORMAT + arg.Key);
                         WriteLine();
                         return ExitCodes.UnrecognizedCommand;
                     }

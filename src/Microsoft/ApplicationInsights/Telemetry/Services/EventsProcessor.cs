@@ -217,7 +217,7 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
 
             // Batch size. For example, 1200 beacons give batches starting at 0, 500 and 1000; the
             // last one holds 200, because Take stops at the end of the list.
-            const int beaconCount = 500;
+            const int beaconCount = DefaultConfigurationValues.UploadBatchSize;
             int count = beaconList.Count;
 
             // split in to batches of 500 beacons
@@ -289,7 +289,7 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         private List<Beacon> ConvertEventsToBeacons(IEnumerable<AnalyticsEvent> events)
         {
             // This is only an initial capacity; the list still grows past 1000 events.
-            var beaconToInclude = new List<Beacon>(1000);
+            var beaconToInclude = new List<Beacon>(DefaultConfigurationValues.BatchEventsThreshold);
             foreach (AnalyticsEvent analyticsEvent in events)
             {
                 // Each event's data is serialized into its own beacon, so the beacon object is
