@@ -42,7 +42,7 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
         /// Each dimension is overwritten only when the reflected value is a string, so values
         /// already set on serverDimensions survive a failed lookup.
         /// </summary>
-        public static void GetServerDimensions(CustomFunc<string, string, bool, string, string, object> getPropertyValueFromStaticType, ServerDimensions serverDimensions)
+        public static void GetServerDimensions(Func<string, string, bool, string, string, object> getPropertyValueFromStaticType, ServerDimensions serverDimensions)
         {
             var deploymentId =
                 getPropertyValueFromStaticType(WindowsAzureAssemblyName, WindowsAzureAssemblyPublicKeyToken,
@@ -122,16 +122,5 @@ namespace Microsoft.ApplicationInsights.Telemetry.Services
                 AppDomainHelper.UnloadAppDomain(appDomain);
             }
         }
-
-        /// <summary>
-        /// A five-argument delegate is declared here because the shown code lists no matching
-        /// framework Func.
-        /// </summary>
-        internal delegate TResult CustomFunc<in T1, in T2, in T3, in T4, in T5, out TResult>(
-            T1 arg1,
-            T2 arg2,
-            T3 arg3,
-            T4 arg4,
-            T5 arg5);
     }
 }
