@@ -76,7 +76,7 @@ namespace BaseLibrary {
       /// </summary>
       /// <param name="sender">The sender.</param>
       /// <param name="e">The EventArgs.</param>
-      private void MultilineTextDialog_Load(object sender, EventArgs e) {
+      private void EulaDialog_Load(object sender, EventArgs e) {
          // This runs on Load, when the caption is still the designer's "EulaDialog". The caption
          // is replaced by the executable name, so "Tool" becomes "Tool License Agreement".
          SetDefaultCaption();
@@ -207,7 +207,7 @@ namespace BaseLibrary {
          this.Controls.Add(this.rtfLongText);
          this.Name = "EulaDialog";
          this.Text = "EulaDialog";
-         this.Load += new System.EventHandler(this.MultilineTextDialog_Load);
+         this.Load += new System.EventHandler(this.EulaDialog_Load);
          this.ResumeLayout(false);
       }
    }

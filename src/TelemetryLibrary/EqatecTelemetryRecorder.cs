@@ -81,8 +81,8 @@ namespace TelemetryLibrary
 
         public ITelemetryTimedOperation TrackFeatureUsageStarted(string featureName)
         {
-            var timigScope = monitor.TrackFeatureStart(featureName);
-            return new EqatecTelemetryTimedOperation(featureName, timigScope);
+            var timingScope = monitor.TrackFeatureStart(featureName);
+            return new EqatecTelemetryTimedOperation(featureName, timingScope);
         }
 
         public void TrackValue(string featureName, long trackedValue)

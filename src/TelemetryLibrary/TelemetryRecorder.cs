@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using EQATEC.Analytics.Monitor;
 using Microsoft.ApplicationInsights.Telemetry.Services;
-using SR = System.Reflection;
 using System;
 
 
@@ -138,7 +137,7 @@ namespace TelemetryLibrary
         private void RemoveSensitiveData(Exception ex)
         {
             typeof(Exception)
-                .GetField("_message", SR.BindingFlags.Instance | SR.BindingFlags.NonPublic)
+                .GetField("_message", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(ex, RemoveSensitiveData(ex.Message));
 
             if (ex.InnerException != null)
@@ -155,8 +154,8 @@ namespace TelemetryLibrary
             userInformation.Add(Environment.UserDomainName);
             // Example: machine PC1, user bob, domain CORP give the pattern "(?:PC1|bob|CORP)",
             // each name escaped. Then "denied CORP\bob" becomes "denied <value>\<value>".
-            string machineNameRegex = "(?:" + string.Join("|", userInformation.ConvertAll(Regex.Escape)) + ")";
-            return Regex.Replace(textWithSensitiveData, machineNameRegex, "<value>", RegexOptions.IgnoreCase);
+            string userInformationRegex = "(?:" + string.Join("|", userInformation.ConvertAll(Regex.Escape)) + ")";
+            return Regex.Replace(textWithSensitiveData, userInformationRegex, "<value>", RegexOptions.IgnoreCase);
         }
 
         private string ToAppInsightsFeature(string featureName)
