@@ -4,7 +4,7 @@ using EQATEC.Analytics.Monitor.Policy;
 namespace EQATEC.Analytics.Monitor
 {
     /// <summary>
-    /// Gets the capabilities of the Analytics Monitor. Transform the policy rursistic to usable objects.
+    /// Gets the capabilities of the Analytics Monitor. Transform the policy restrictions to usable objects.
     /// </summary>
     public class AnalyticsMonitorCapabilities
     {
